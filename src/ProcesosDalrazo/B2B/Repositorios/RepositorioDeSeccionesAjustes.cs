@@ -97,7 +97,7 @@ namespace Dalrazo.Api.ProcesosDalrazo.B2B.Repositorios
 
             // Only 0 and 4 are mapped; any other code from the routine throws rather than being
             // read as either outcome.
-            return (resultado) switch
+            return resultado switch
             {
                 0 => VerificacionCarrito.Valida
                 , 4 => VerificacionCarrito.Invalida
